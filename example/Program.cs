@@ -25,7 +25,7 @@ public static class Program
 /// </summary>
 public static class Commands
 {
-	static readonly string[] shown = { "player", "enemy", "Ball", "selectCircle", "rugby_player_0", "teamMate", "teamEnemy", "hitEnemy", "flags left", "flags right", "try line", "circle" };
+	static readonly string[] shown = { "player", "enemy", "Ball", "selectCircle", "rugby_player_0", "teamMate", "teamEnemy", "hitEnemy", "flags left", "flags right", "try line", "circle", "posts top", "posts bottom" };
 
 	static float F (string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 

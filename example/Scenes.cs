@@ -49,6 +49,7 @@ public static class Scenes
 		o.tag = tag;
 		o.transform.parent = parent;
 		o.transform.localPosition = new Vector3(x, y, 0f);
+		o.transform.localScale = new Vector3(1f, 1f, 1f);
 		return o;
 	}
 
@@ -74,10 +75,10 @@ public static class Scenes
 		return o;
 	}
 
-	static Rigidbody2D Body (GameObject o, bool isKinematic = false)
+	static Rigidbody2D Body (GameObject o, float drag, bool isKinematic = false)
 	{
 		Rigidbody2D rb = o.AddComponent<Rigidbody2D>();
-		rb.drag = 1f;
+		rb.drag = drag;
 		rb.isKinematic = isKinematic;
 		return rb;
 	}
@@ -170,7 +171,7 @@ public static class Scenes
 		runner.transform.localScale = new Vector3(0.2f, 0.2f, 1f);
 		runner.AddComponent<SpriteRenderer>();
 		runner.AddComponent<Animator>();
-		Body(runner);
+		Body(runner, 1f);
 		Collider<CircleCollider2D>(runner, true).radius = 2f;
 		TutPlayer tut = runner.AddComponent<TutPlayer>();
 		tut.customSkin = new GUISkin();
@@ -198,11 +199,11 @@ public static class Scenes
 		tut.tut2 = Make("course 2", 0f, 6f);
 		tut.teamMate = Make("teamMate", -3f, -1f, tut.tut2.transform, "hitPlayer");
 		tut.teamMate.AddComponent<Animator>();
-		Body(tut.teamMate);
+		Body(tut.teamMate, 1f);
 		tut.teamMate.AddComponent<BoxCollider>().size = new Vector3(1.5f, 1.5f, 1f);
 		tut.teamEnemy = Make("teamEnemy", 0f, 2f, tut.tut2.transform, "teamEnemy");
 		tut.teamEnemy.AddComponent<Animator>();
-		Body(tut.teamEnemy);
+		Body(tut.teamEnemy, 1f);
 		Collider<CircleCollider2D>(tut.teamEnemy, true).radius = 0.4f;
 		tut.hitEnemy = Make("hitEnemy", 2.5f, 1f, tut.tut2.transform, "teamEnemy");
 		Collider<CircleCollider2D>(tut.hitEnemy, true).radius = 0.4f;
@@ -223,7 +224,7 @@ public static class Scenes
 
 		GameObject ball = Make("Ball", 0.1f, -0.1f);
 		ball.AddComponent<Animator>();
-		Body(ball, true);
+		Body(ball, 0f, true);
 		Collider<CircleCollider2D>(ball, true).radius = 0.2f;
 		Make("ball", 0f, 0f, ball.transform).AddComponent<SpriteRenderer>();
 		Make("kickhit", 0f, 0f, ball.transform);
@@ -278,7 +279,7 @@ public static class Scenes
 		o.transform.localScale = new Vector3(0.2f, 0.2f, 1f);
 		o.AddComponent<SpriteRenderer>();
 		o.AddComponent<Animator>();
-		Body(o);
+		Body(o, 0.6f);
 		Collider<CircleCollider2D>(o, true).radius = 2f;
 		Make(hitName, 0f, 0f, o.transform).AddComponent<BoxCollider>().size = new Vector3(7f, 7f, 1f);
 		Make("hand1", -1f, 0.5f, o.transform).AddComponent<SpriteRenderer>();

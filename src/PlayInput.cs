@@ -276,6 +276,7 @@ public class PlayInput : MonoBehaviour {
 			}
 		}
 
+		CheckKeyInput ();
 	}
 
 		/// <summary>

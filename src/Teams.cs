@@ -94,9 +94,8 @@ public class Teams: MonoBehaviour
 		teamSpeed = 1.1f;
 		teamTackle = 1.2f;
 		
-		// The default opponent's stats and colour match index 7 (JPN), and enemyNumber is 7, but
-		// the name string here is JAP.
-		enemyName = "JAP";
+		// The default opponent's name, stats and colour match index 7 (JPN), and enemyNumber is 7.
+		enemyName = "JPN";
 		enemyNumber = 7;
 		enemyColour = new Color32(227, 25, 121, 0);
 		enemyStrengthStat = "Strength 1";
