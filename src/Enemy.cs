@@ -366,9 +366,9 @@ public class Enemy : MonoBehaviour
 			.positionPath(spline)
 			.setEaseType(GoEaseType.BounceOut))
 			.waitForCompletion ());
-		// The kick is only set if none is already in progress, so a late tween cannot start a
-		// second kick.
-		if (!PlayInput.isKick)
+		// The kick is only set during the enemy conversion and if none is already waiting, so a
+		// late tween cannot start a second kick.
+		if (!PlayInput.isKick && GameManager.isEnemyConversion)
 		{
 			// Aim x is the team kick value shifted by a random whole number from -2 to +2.
 			float tempVal = Teams.enemyKick * 1f + (Random.Range (0, 5) - 2);
