@@ -141,7 +141,7 @@ public static class Scenes
 		menu.shirt2 = Label("opponent", "", p[9]).gameObject;
 		menu.belowShirt2 = Label("opponent record", "", p[9]).gameObject;
 		menu.tableText = Label("table", "", p[10]).gameObject;
-		menu.shirtLionsOpp = Label("opponent", "", p[14]);
+		menu.shirtLionsOpp = Label("tour opponent", "", p[14]);
 		menu.lionsWinText = Label("tests won", "", p[14]);
 		menu.lionsLossText = Label("tests lost", "", p[14]);
 		ScrollRectSnap list = Make("games list", 0f, 0f, p[12]).AddComponent<ScrollRectSnap>();
@@ -293,8 +293,8 @@ public static class Scenes
 		Make("ad", 0f, 0f).AddComponent<newPageAd>();
 		GameObject texts = Make("loading texts", 0f, 0f, null, "newAd");
 		LoadTextScript load = texts.AddComponent<LoadTextScript>();
-		load.loadText = Label("loading", "Loading .", texts.transform);
-		load.adText = Label("ad", "", texts.transform);
+		load.loadText = Label("loading text", "Loading .", texts.transform);
+		load.adText = Label("ad text", "", texts.transform);
 		fadeScript fade = Make("fade", 0f, 0f).AddComponent<fadeScript>();
 		fade.isFadeIn = true;
 		fade.fadeOutTexture = new Texture2D(1, 1);
