@@ -211,7 +211,8 @@ public static class Scenes
 
 	/// <summary>
 	/// The pitch runs x -8.5..8.25, y -13.5..13.5; players are drawn at scale 0.2, so a local unit
-	/// of theirs is 0.2 in the world.
+	/// of theirs is 0.2 in the world. The posts' triggers lie beyond the players' reach, so only a
+	/// kick passes through them.
 	/// </summary>
 	static void LevelScene ()
 	{
@@ -249,8 +250,8 @@ public static class Scenes
 
 		Box("try line top", "Untagged", 0f, 13f, 20f, 2f).AddComponent<Boundaries>();
 		Box("try line bottom", "Untagged", 0f, -13f, 20f, 2f).AddComponent<Boundaries>();
-		Box("posts top", "posts", 0.2f, 13.5f, 2.8f, 2.8f);
-		Box("posts bottom", "posts", 0.2f, -13.5f, 2.8f, 2.8f);
+		Box("posts top", "posts", 0.2f, 15f, 2.8f, 2f);
+		Box("posts bottom", "posts", 0.2f, -15f, 2.8f, 2f);
 		Box("postEnemy", "postEnemy", 0.2f, -10.5f, 3f, 1f);
 		foreach (Vector2 corner in new[] { new Vector2(-8.5f, 13.5f), new Vector2(8.25f, 13.5f), new Vector2(-8.5f, -13.5f), new Vector2(8.25f, -13.5f) }) {
 			GameObject flag = Make("flag", corner.x, corner.y);

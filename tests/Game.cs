@@ -73,7 +73,7 @@ public abstract class GameTest
 	/// </summary>
 	protected static void Kick ()
 	{
-		Swipe(Ball.ballPos, new Vector3(0.2f + PlayInput.windDir, 13.5f, 0f));
+		Swipe(Ball.ballPos, new Vector3(0.2f + PlayInput.windDir, 15f, 0f));
 	}
 
 	/// <summary>
@@ -88,18 +88,21 @@ public abstract class GameTest
 	protected static void Until (string shown) { Until(() => Gui().Contains(shown)); }
 
 	/// <summary>
-	/// Plays as a user who only answers the prompts: kicks off, restarts to an opponent and kicks
-	/// conversions at the posts, until done holds.
+	/// One step of a user who only answers the prompts: kicks off, restarts to an opponent and
+	/// kicks conversions at the posts.
 	/// </summary>
+	protected static void Step ()
+	{
+		string gui = Gui();
+		if (gui.Contains("TAP HERE")) Run("tap TAP HERE");
+		else if (gui.Contains("TAP OPPONENT")) Run("tap enemy");
+		else if (GameManager.isConversion && GameManager.instance.newKickReady && !GameManager.isKickedGUI) Kick();
+		else Host.Frame();
+	}
+
 	protected static void Play (Func<bool> done)
 	{
-		for (int i = 0; i < 30000 && !done(); i++) {
-			string gui = Gui();
-			if (gui.Contains("TAP HERE")) Run("tap TAP HERE");
-			else if (gui.Contains("TAP OPPONENT")) Run("tap enemy");
-			else if (GameManager.isConversion && GameManager.instance.newKickReady && !GameManager.isKickedGUI) Kick();
-			else Host.Frame();
-		}
+		for (int i = 0; i < 30000 && !done(); i++) Step();
 		Assert.True(done());
 	}
 
@@ -111,7 +114,7 @@ public abstract class GameTest
 	{
 		GameManager.isHalfTime = true;
 		AutoFade.inst.JustLoadLevel("level");
-		Host.Frame();
+		Host.Run(0.04f);
 		Play(() => {
 			string gui = Gui();
 			if (gui.Contains("0:01") || gui.Contains("0:00")) {

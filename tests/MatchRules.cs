@@ -1,0 +1,186 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MatchRules : GameTest
+{
+	/// <summary>
+	/// Practice has no opponents: after the kick-off a player holds the ball.
+	/// </summary>
+	static GameObject PracticeKickOff ()
+	{
+		ToMainMenu();
+		Run("click Menu.PracClick\nwait 3\ntap TAP HERE");
+		Until(() => GameManager.isBallInHand);
+		return Ball.ballPlayer;
+	}
+
+	static void MoveTo (GameObject o, float x, float y)
+	{
+		o.transform.position = new Vector3(x, y, 0f);
+		Run("wait 0.1");
+	}
+
+	static void Try (GameObject carrier)
+	{
+		MoveTo(carrier, 0f, 11f);
+		Until(() => GameManager.isConversion && GameManager.instance.newKickReady && !GameManager.isKickedGUI);
+	}
+
+	[Fact]
+	public void OnlyTheCarrierPastHalfwayScoresATryOncePerPhase ()
+	{
+		GameObject carrier = PracticeKickOff();
+		GameObject other = Named("player").First(p => p != carrier);
+		MoveTo(other, other.transform.position.x, 12.5f);
+		MoveTo(carrier, carrier.transform.position.x, -12.5f);
+		Assert.Equal(0, GameManager.score);
+		Try(carrier);
+		Assert.Equal(5, GameManager.score);
+		Assert.Contains("sound: cheer", Host.lines);
+		MoveTo(other, 3f, 0f);
+		MoveTo(other, 3f, 12.5f);
+		Assert.Equal(5, GameManager.score);
+	}
+
+	[Fact]
+	public void NoTryWhileAPassIsInTheAir ()
+	{
+		GameObject carrier = PracticeKickOff();
+		MoveTo(carrier, 0f, 9f);
+		GameObject mate = Named("player").Where(p => p != carrier && p.transform.position.y < 9f).OrderBy(p => Mathf.Abs(p.transform.position.x)).First();
+		Vector2 at = Px(mate.transform.position);
+		Host.Tap(at.x, at.y);
+		Assert.True(Ball.isPassCompleted);
+		MoveTo(carrier, 0f, 12.5f);
+		Assert.Equal(0, GameManager.score);
+		Until(() => Named("Ball")[0].transform.parent == mate.transform);
+	}
+
+	[Fact]
+	public void AConversionScoresTwoOnlyThroughThePosts ()
+	{
+		GameObject carrier = PracticeKickOff();
+		Try(carrier);
+		Kick();
+		Until(() => GameManager.isRestart);
+		Assert.Equal(7, GameManager.score);
+		Play(() => GameManager.isBallInHand);
+		Try(Ball.ballPlayer);
+		Swipe(Ball.ballPos, new Vector3(6f + PlayInput.windDir, 15f, 0f));
+		Until(() => GameManager.isRestart);
+		Assert.Equal(12, GameManager.score);
+	}
+
+	[Fact]
+	public void TheWindMovesTheAimAndShowsOnTheFlags ()
+	{
+		Try(PracticeKickOff());
+		float wind = PlayInput.windDir;
+		Assert.NotEqual(0f, wind);
+		Assert.Equal(0f, wind / Teams.teamKick - Mathf.FloorToInt(wind / Teams.teamKick + 0.5f), 3);
+		Cloth cloth = Host.Objects.First(o => o.name == (wind > 0 ? "cloth2" : "cloth1") && o.activeInHierarchy).GetComponent<Cloth>();
+		Assert.Equal(wind * 10f, cloth.randomAcceleration.y, 3);
+		Swipe(Ball.ballPos, new Vector3(0.2f, 15f, 0f));
+		Assert.Equal(0.2f - wind, PlayInput.kickPos2.x, 1);
+	}
+
+	[Fact]
+	public void TheClockRunsOnlyInPlayAndNeverInPractice ()
+	{
+		ToMainMenu();
+		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 6");
+		Assert.Contains("1:20", Gui());
+		Run("tap TAP HERE\nwait 3");
+		Assert.Matches("\n1:1[0-9]\n", Gui());
+		Run("click Menu.BackClick 2");
+		AutoFade.inst.JustLoadLevel("menu");
+		Run("wait 1\nclick Menu.PracClick\nwait 3");
+		for (int i = 0; i < 6000; i++) Step();
+		Assert.DoesNotContain("PLAY 2ND HALF", Gui());
+		Assert.True(GameManager.score > 0);
+	}
+
+	[Fact]
+	public void TheHalfEndsOnlyAtTheLastTackleAfterTheClock ()
+	{
+		ToMainMenu();
+		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
+		Play(() => {
+			if (Gui().Contains("0:0")) GameManager.isLastTackle = false;
+			return Gui().Contains("0:00");
+		});
+		GameManager.isLastTackle = false;
+		Run("wait 0.1");
+		Assert.DoesNotContain("PLAY 2ND HALF", Gui());
+		GameManager.isLastTackle = true;
+		Host.Frame();
+		Assert.Contains("PLAY 2ND HALF", Gui());
+		Assert.Contains("sound: whistle", Host.lines.Skip(Host.lines.Count - 2));
+	}
+
+	/// <summary>
+	/// A tackle by an opponent turns the ball over only when a roll below the tackle count reaches
+	/// the mode's tackle limit times the team's strength; k is the first count at which it can.
+	/// </summary>
+	[Theory]
+	[InlineData("QuickClick\nwait 1\nclick Menu.TeamClick\nwait 1\nclick Menu.TeamClick3 10\nwait 1\nclick Menu.ReadyClick 7", 7)]
+	[InlineData("QuickClick\nwait 1\nclick Menu.TeamClick\nwait 1\nclick Menu.TeamClick3 14\nwait 1\nclick Menu.ReadyClick 7", 5)]
+	[InlineData("TournClick\nwait 1\nclick Menu.WCClick\nwait 1\nclick Menu.TeamClick3 10\nwait 1\nclick Menu.ReadyClick 9", 5)]
+	[InlineData("TournClick\nwait 1\nclick Menu.SixClick\nwait 1\nclick Menu.TeamClick1 1\nwait 1\nclick Menu.ReadyClick 9", 6)]
+	public void TurnoversFollowTheTackleCountTheModesLimitAndTheTeamsStrength (string setup, int k)
+	{
+		ToMainMenu();
+		Run("click Menu." + setup + "\nwait 1\nclick Menu.PlayClick\nwait 3\ntap TAP HERE");
+		Until(() => GameManager.isTackle && GameManager.tackleCount == 1);
+		GameObject carrier = Ball.ballPlayer, enemy = Named("enemy")[0];
+		Assert.Equal(0, Turnovers(carrier, enemy, k - 1));
+		Assert.True(Turnovers(carrier, enemy, k) > 0);
+	}
+
+	static int Turnovers (GameObject carrier, GameObject enemy, int count)
+	{
+		int turnovers = 0;
+		for (int i = 0; i < 150; i++) {
+			GameManager.isTackle = false;
+			GameManager.tackleCount = count - 1;
+			carrier.transform.position = new Vector3(0f, -5f, 0f);
+			enemy.transform.position = carrier.transform.position;
+			Host.Frame();
+			if (Ball.ballPlayer != carrier) {
+				turnovers++;
+				Ball.ballPlayer = carrier;
+				GameManager.instance.GameState(2);
+			}
+			enemy.transform.position = new Vector3(8f, 13f, 0f);
+			Host.Frame();
+		}
+		return turnovers;
+	}
+
+	[Fact]
+	public void TheMouseAimsTheConversionAndRestartsToAClickedOpponent ()
+	{
+		Try(PracticeKickOff());
+		Vector2 from = Px(Ball.ballPos), to = Px(new Vector3(0.2f + PlayInput.windDir, 15f, 0f));
+		Host.Drag(from.x, from.y, to.x, to.y);
+		Until(() => GameManager.isRestart);
+		Assert.Equal(7, GameManager.score);
+		Run("click Menu.BackClick 2");
+		GameManager.isPractice = false;
+		SecondHalfStart();
+		Until("TAP OPPONENT");
+		GameObject enemy = Named("enemy")[1];
+		Vector2 at = Px(enemy.transform.position);
+		Host.Click(at.x, at.y);
+		Assert.True(GameManager.isEnemyKickRePos);
+		Assert.Equal(enemy.GetComponent<Enemy>().enemyOrder, Ball.kickRand);
+	}
+
+	static void SecondHalfStart ()
+	{
+		GameManager.isHalfTime = true;
+		AutoFade.inst.JustLoadLevel("level");
+		Run("wait 0.1");
+	}
+}
