@@ -26,13 +26,11 @@ public class Jobs : GameTest
 		Until("TRY!");
 		Until("TAP A PLAYER");
 		Run("tap TAP A PLAYER\nwait 0.5");
-		Vector2 mate = Px(Named("teamMate")[0].transform.position);
-		Host.Tap(mate.x, mate.y);
+		Run("tap teamMate");
 		Until("TRY!");
 		Until("skip players");
 		Run("tap skip players\nwait 0.9");
-		mate = Px(Named("teamMate")[0].transform.position);
-		Host.Tap(mate.x, mate.y);
+		Run("tap teamMate");
 		Until("TRY!");
 		Until("TAP ANYWHERE");
 		Run("tap TAP ANYWHERE\nwait 1.5\ntap 960 540");

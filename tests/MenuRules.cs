@@ -137,12 +137,10 @@ public class TutorialRules : GameTest
 		Until("Tap other player");
 		Until(() => !Gui().Contains("Tap other player"));
 		Until(() => Named("rugby_player_0")[0].transform.position.y >= Named("teamMate")[0].transform.position.y);
-		Vector2 mate = Px(Named("teamMate")[0].transform.position);
-		Host.Tap(mate.x, mate.y);
+		Run("tap teamMate");
 		Until("skip players");
 		Run("tap skip players\nwait 0.9");
-		mate = Px(Named("teamMate")[0].transform.position);
-		Host.Tap(mate.x, mate.y);
+		Run("tap teamMate");
 		Until("TAP ANYWHERE");
 		Run("tap TAP ANYWHERE\nwait 0.3\ntap 960 540");
 		Until("Too soon");

@@ -1,5 +1,5 @@
-// Stand-in of the engine (Unity): the orthographic camera and picking by tap on 3D colliders, of
-// which only the x-y extent counts.
+// Stand-in of the engine (Unity): the orthographic camera and picking by tap on 3D box colliders,
+// of which only the x-y extent counts.
 namespace UnityEngine
 {
 	public class Camera : Behaviour
@@ -51,31 +51,18 @@ namespace UnityEngine
 		public Transform transform { get { return collider.transform; } }
 	}
 
-	public abstract class Collider : Component
+	public class Collider : Component
 	{
-		public Vector3 center;
-		internal abstract bool Holds (Vector2 p);
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = new Vector3(1f, 1f, 1f);
 
-		internal override bool Holds (Vector2 p)
+		internal bool Holds (Vector2 p)
 		{
-			Vector3 s = transform.lossyScale, c = transform.position + Vector3.Scale(s, center);
+			Vector3 s = transform.lossyScale, c = transform.position;
 			return Mathf.Abs(p.x - c.x) <= Mathf.Abs(size.x * s.x) / 2f && Mathf.Abs(p.y - c.y) <= Mathf.Abs(size.y * s.y) / 2f;
-		}
-	}
-
-	public class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-
-		internal override bool Holds (Vector2 p)
-		{
-			Vector3 s = transform.lossyScale, c = transform.position + Vector3.Scale(s, center);
-			return Vector2.Distance(p, c) <= radius * Mathf.Abs(s.x);
 		}
 	}
 
@@ -89,7 +76,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit();
 			foreach (GameObject o in Host.objects) {
-				Collider c = o.activeInHierarchy ? o.GetComponent<Collider>() : null;
+				BoxCollider c = o.activeInHierarchy ? o.GetComponent<BoxCollider>() : null;
 				if (c != null && c.Holds(ray.origin) && (hit.collider == null || c.transform.position.z < hit.collider.transform.position.z))
 					hit.collider = c;
 			}

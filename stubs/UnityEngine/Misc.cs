@@ -2,7 +2,6 @@
 // the log and the yield instructions of coroutines. Nothing is drawn, animated or played: sounds,
 // opened URLs, screenshots and log lines are printed through Host.
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -31,14 +30,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Keeps the triggers and bools it is given; nothing animates.
+	/// Takes the triggers and bools it is given; nothing animates.
 	/// </summary>
 	public class Animator : Behaviour
 	{
-		internal readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		internal string lastTrigger;
-		public void SetTrigger (string name) { lastTrigger = name; }
-		public void SetBool (string name, bool value) { bools[name] = value; }
+		public void SetTrigger (string name) { }
+		public void SetBool (string name, bool value) { }
 	}
 
 	public class Cloth : Component

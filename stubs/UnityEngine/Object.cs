@@ -162,7 +162,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T>(); }
-		public T GetComponentInChildren<T> () where T : class { return gameObject.GetComponentInChildren<T>(); }
 
 		internal virtual Component Clone () { return (Component)MemberwiseClone(); }
 	}
