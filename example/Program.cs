@@ -16,7 +16,10 @@ public static class Program
 		Scenes.Register();
 		Host.Load("logo");
 		string line;
-		while ((line = Console.ReadLine()) != null) Commands.Run(line);
+		while ((line = Console.ReadLine()) != null) {
+			try { Commands.Run(line); }
+			catch (Exception e) { Host.Print("cannot run \"" + line.Trim() + "\": " + (e.InnerException ?? e).Message); }
+		}
 	}
 }
 
