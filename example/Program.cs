@@ -132,7 +132,10 @@ public static class Commands
 			if (Array.IndexOf(shown, o.name) >= 0 || o.GetComponent<TutBall>() != null) {
 				Renderer r = o.GetComponent<Renderer>();
 				Vector2 p = OnScreen(o.transform.position);
-				Host.Print(string.Format("  {0} at ({1}, {2}){3}", o.name, p.x, p.y, r != null && o.name.EndsWith("ircle") ? " " + r.material.color : ""));
+				BoxCollider2D box = o.GetComponent<BoxCollider2D>();
+				float unit = UnityEngine.Screen.height / (2f * Camera.main.orthographicSize);
+				Host.Print(string.Format("  {0} at ({1}, {2}){3}{4}", o.name, p.x, p.y, r != null && o.name.EndsWith("ircle") ? " " + r.material.color : "",
+					box == null ? "" : string.Format(" size {0:0}x{1:0}", box.size.x * unit, box.size.y * unit)));
 			}
 			Cloth cloth = o.GetComponent<Cloth>();
 			if (cloth != null && !flags) Host.Print(string.Format(CultureInfo.InvariantCulture, "  flags: wind {0:0.0}", cloth.randomAcceleration.y / 10f));
