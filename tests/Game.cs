@@ -107,14 +107,22 @@ public abstract class GameTest
 	}
 
 	/// <summary>
+	/// Starts the second half as the loading screen does after the ad.
+	/// </summary>
+	protected static void StartSecondHalf ()
+	{
+		GameManager.isHalfTime = true;
+		AutoFade.inst.JustLoadLevel("level");
+		Host.Run(0.04f);
+	}
+
+	/// <summary>
 	/// The second half as the loading screen starts it, played to the end of the clock; the score
 	/// is held at us - them and the last tackle is made at 0:00, so the whistle blows on that result.
 	/// </summary>
 	protected static void SecondHalf (int us, int them)
 	{
-		GameManager.isHalfTime = true;
-		AutoFade.inst.JustLoadLevel("level");
-		Host.Run(0.04f);
+		StartSecondHalf();
 		Play(() => {
 			string gui = Gui();
 			if (gui.Contains("0:01") || gui.Contains("0:00")) {

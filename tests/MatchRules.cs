@@ -93,7 +93,6 @@ public class MatchRules : GameTest
 		Assert.Contains("1:20", Gui());
 		Run("tap TAP HERE\nwait 3");
 		Assert.Matches("\n1:1[0-9]\n", Gui());
-		Run("click Menu.BackClick 2");
 		AutoFade.inst.JustLoadLevel("menu");
 		Run("wait 1\nclick Menu.PracClick\nwait 3");
 		for (int i = 0; i < 6000; i++) Step();
@@ -166,21 +165,14 @@ public class MatchRules : GameTest
 		Host.Drag(from.x, from.y, to.x, to.y);
 		Until(() => GameManager.isRestart);
 		Assert.Equal(7, GameManager.score);
-		Run("click Menu.BackClick 2");
-		GameManager.isPractice = false;
-		SecondHalfStart();
+		AutoFade.inst.JustLoadLevel("menu");
+		Run("wait 1\nclick Menu.PlayClick\nwait 3");
+		StartSecondHalf();
 		Until("TAP OPPONENT");
 		GameObject enemy = Named("enemy")[1];
 		Vector2 at = Px(enemy.transform.position);
 		Host.Click(at.x, at.y);
 		Assert.True(GameManager.isEnemyKickRePos);
 		Assert.Equal(enemy.GetComponent<Enemy>().enemyOrder, Ball.kickRand);
-	}
-
-	static void SecondHalfStart ()
-	{
-		GameManager.isHalfTime = true;
-		AutoFade.inst.JustLoadLevel("level");
-		Run("wait 0.1");
 	}
 }
