@@ -61,6 +61,14 @@ public class Boundaries : MonoBehaviour {
 		}	
 	}
 	
+	/// <summary>
+	/// A carrier already in the in-goal when the pass reaches him scores once it has arrived.
+	/// </summary>
+	void OnTriggerStay2D(Collider2D ballCollider)
+	{
+		OnTriggerEnter2D(ballCollider);
+	}
+	
 	private IEnumerator playerScore(GameObject tryPlayer){
 		GameManager.score += 5;
 		SoundEffectsHelper.Instance.MakeCheerSound();

@@ -130,6 +130,8 @@ public class Enemy : MonoBehaviour
 			if (tackleTime >= 5f){
 				hasMoved = true;
 				GameManager.isTackle = false;
+				// The tackled player is the carrier, whichever enemy made the tackle.
+				tacklePlayer = Ball.ballPlayer.GetComponent<Player> ();
 				Ball.ballPlayer = gameObject;
 				// In tournament and Lions modes, after half time a level score does not set
 				// isLastTackle; every other combination does.

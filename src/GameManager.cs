@@ -222,7 +222,7 @@ public class GameManager : MonoBehaviour {
 			scoreColorEnemy = colorToHex(Teams.enemyColour);
 		}
 
-		if (!SoundEffectsHelper.Instance.isSoundOn)
+		if (!SoundEffectsHelper.Instance.isMusicOn)
 		{
 			musicOb.enabled = false;
 		}

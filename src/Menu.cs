@@ -227,6 +227,10 @@ public class Menu : MonoBehaviour {
 	public void QuickClick (){
 		SoundEffectsHelper.Instance.MakeClickSound();
 		isMenu = false;
+		isTourn = false;
+		is6Nat = false;
+		isRC = false;
+		isLions = false;
 		// Index 20 is the side that LionsOpp sets. A quick match swaps it for index 10 and
 		// repaints the labels, because plain selection never sets index 20.
 		if (Teams.teamNumber == 20){

@@ -20,7 +20,7 @@ public class TutBall: MonoBehaviour
 	{
 		tutballAnim = GetComponent<Animator>();
 		
-		if(!SoundEffectsHelper.Instance.isSoundOn)
+		if(!SoundEffectsHelper.Instance.isMusicOn)
 		{
 			musicOb.enabled = false;
 		}

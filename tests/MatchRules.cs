@@ -119,6 +119,43 @@ public class MatchRules : GameTest
 	}
 
 	/// <summary>
+	/// A tackle held for 5 s turns the ball over to the closest opponent, who need not be the one
+	/// that made the tackle.
+	/// </summary>
+	[Fact]
+	public void ATackleHeldFiveSecondsTurnsTheBallOverWhicheverEnemyIsClosest ()
+	{
+		ToMainMenu();
+		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3\ntap TAP HERE");
+		Until(() => GameManager.isBallInHand);
+		GameManager.isTackle = true;
+		Until(() => GameManager.isDefending, 10f);
+		Assert.True(Ball.ballPlayer.GetComponent<Enemy>().isClosestEnemy);
+		Assert.DoesNotContain(Host.lines, l => l.StartsWith("exception"));
+	}
+
+	/// <summary>
+	/// An opponent's pass that reaches a receiver already in the in-goal scores once it has arrived.
+	/// </summary>
+	[Fact]
+	public void AReceiverAlreadyInTheInGoalScoresWhenThePassArrives ()
+	{
+		ToMainMenu();
+		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
+		StartSecondHalf();
+		Until("TAP OPPONENT");
+		Run("tap enemy");
+		Until(() => GameManager.isDefending);
+		GameObject receiver = Ball.ballPlayer = Named("enemy").First(e => e != Ball.ballPlayer);
+		receiver.transform.position = new Vector3(0f, -13f, 0f);
+		Ball.passPos = receiver.transform.position;
+		PlayInput.isPass = true;
+		Run("wait 0.1");
+		Assert.Equal(0, GameManager.scoreEnemy);
+		Until(() => GameManager.scoreEnemy == 5);
+	}
+
+	/// <summary>
 	/// A tackle by an opponent turns the ball over only when a roll below the tackle count reaches
 	/// the mode's tackle limit times the team's strength; k is the first count at which it can.
 	/// </summary>

@@ -31,6 +31,36 @@ public class MenuRules : GameTest
 		Assert.StartsWith("<color=#CCCCCCff>ENG", Text("opponent"));
 	}
 
+	/// <summary>
+	/// The music button silences the match's and the tutorial's music; the sound button does not.
+	/// </summary>
+	[Fact]
+	public void TheMusicSettingAloneSilencesMatchAndTutorialMusic ()
+	{
+		ToMainMenu();
+		Run("click Menu.MusicClick\nclick Menu.PracClick\nwait 3");
+		Assert.False(GameManager.instance.musicOb.enabled);
+		Run("tap BACK TO MENU\nwait 2\nclick Menu.MusicClick\nclick Menu.SoundClick\nclick Menu.TutClick\nwait 2");
+		Assert.True(Named("ball")[0].GetComponent<TutBall>().musicOb.enabled);
+	}
+
+	[Fact]
+	public void AQuickMatchAfterAFinishedWorldCupIsPlayedAsAQuickMatch ()
+	{
+		ToMainMenu();
+		Run("click Menu.TournClick\nwait 1\nclick Menu.WCClick\nwait 1\nclick Menu.TeamClick3 10\nwait 1");
+		Menu.matchNumber = 3;
+		Menu.teamWins = 1;
+		SecondHalf(20, 3);
+		ToMenuAfterFullTime();
+		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
+		SecondHalf(20, 3);
+		Assert.Contains("FULL TIME\nNZL 20 - 3 ", Gui());
+		Assert.Contains("We'll be right back after", Gui());
+		ToMenuAfterFullTime();
+		Assert.Equal(new[] { "scene: loading", "scene: menu" }, Host.lines.Where(l => l.StartsWith("scene:")).TakeLast(2));
+	}
+
 	[Fact]
 	public void TipsCycleThroughFive ()
 	{

@@ -1,5 +1,5 @@
 // Stand-in of the engine (Unity): 2D bodies and contacts. Bodies move by force with mass and linear
-// drag, without gravity; pairs that start or stop overlapping get their messages. There is no
+// drag, without gravity; pairs that start, go on or stop overlapping get their messages. There is no
 // collision response and no rotation.
 using System.Collections.Generic;
 
@@ -92,8 +92,9 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Moves the bodies, then sends enter messages for the pairs that started to overlap and
-		/// exit messages for those that parted. A pair needs a body on at least one side.
+		/// Moves the bodies, then sends enter messages for the pairs that started to overlap, stay
+		/// messages for those that still overlap and exit messages for those that parted. A pair
+		/// needs a body on at least one side.
 		/// </summary>
 		internal static void Step (float dt)
 		{
@@ -117,7 +118,7 @@ namespace UnityEngine
 					if ((bodyA == null && bodyB == null) || bodyA == bodyB || ignored.Contains((a, b)) || !a.gameObject.activeInHierarchy
 						|| !b.gameObject.activeInHierarchy || !a.Overlaps(b)) continue;
 					now.Add((a, b));
-					if (!touching.Contains((a, b))) Notify(a, b, "Enter");
+					Notify(a, b, touching.Contains((a, b)) ? "Stay" : "Enter");
 				}
 			}
 			foreach ((Collider2D a, Collider2D b) in new List<(Collider2D, Collider2D)>(touching))
