@@ -180,7 +180,8 @@ public class Ball : MonoBehaviour {
 		
 		if(GameManager.isBallInHand){
 			// Skips while a pass is pending or flying, so the Lerp does not fight the pass tween
-			// over position.
+			// over position. The defending branch below skips only while a pass is flying, so a
+			// pending pass's ball lying in the in-goal is eased back into range.
 			if(ballPlayer != null && PlayInput.isPass == false && !isPassCompleted){
 				// Eases 40% of the way toward the hold offset each frame, so the ball settles into
 				// the carrier's hand.
@@ -188,7 +189,7 @@ public class Ball : MonoBehaviour {
 			}
 		}else{
 			if(GameManager.isDefending){
-				if(ballPlayer != null && PlayInput.isPass == false && !isPassCompleted){
+				if(ballPlayer != null && !isPassCompleted){
 					_thisTrans.localPosition = Vector2.Lerp (_thisTrans.localPosition, enemyHold, 0.4f);
 				}
 			}else{

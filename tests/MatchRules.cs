@@ -135,17 +135,25 @@ public class MatchRules : GameTest
 	}
 
 	/// <summary>
-	/// An opponent's pass that reaches a receiver already in the in-goal scores once it has arrived.
+	/// A quick match's second half, restarted to an opponent who now holds the ball.
 	/// </summary>
-	[Fact]
-	public void AReceiverAlreadyInTheInGoalScoresWhenThePassArrives ()
+	static void OpponentsBall ()
 	{
 		ToMainMenu();
 		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
 		StartSecondHalf();
 		Until("TAP OPPONENT");
 		Run("tap enemy");
-		Until(() => GameManager.isDefending);
+		Until(() => GameManager.isDefending && !Ball.isPassCompleted);
+	}
+
+	/// <summary>
+	/// An opponent's pass that reaches a receiver already in the in-goal scores once it has arrived.
+	/// </summary>
+	[Fact]
+	public void AReceiverAlreadyInTheInGoalScoresWhenThePassArrives ()
+	{
+		OpponentsBall();
 		GameObject receiver = Ball.ballPlayer = Named("enemy").First(e => e != Ball.ballPlayer);
 		receiver.transform.position = new Vector3(0f, -13f, 0f);
 		Ball.passPos = receiver.transform.position;
@@ -153,6 +161,25 @@ public class MatchRules : GameTest
 		Run("wait 0.1");
 		Assert.Equal(0, GameManager.scoreEnemy);
 		Until(() => GameManager.scoreEnemy == 5);
+	}
+
+	/// <summary>
+	/// A pass asked for while the opponent's ball lies in the in-goal ahead of its carrier starts
+	/// once the ball is back in his hand, even during a tackle.
+	/// </summary>
+	[Fact]
+	public void APassAskedForWithTheBallAheadInTheInGoalStartsOnceTheBallIsBackInHand ()
+	{
+		OpponentsBall();
+		GameObject carrier = Ball.ballPlayer;
+		carrier.transform.position = new Vector3(carrier.transform.position.x, -10f, 0f);
+		Host.Frame();
+		Named("Ball")[0].transform.position = new Vector3(carrier.transform.position.x, -12.9f, 0f);
+		Ball.passPos = Named("enemy").First(e => e != carrier).transform.position;
+		PlayInput.isPass = true;
+		GameManager.isTackle = true;
+		Until(() => !PlayInput.isPass, 2f);
+		Assert.False(GameManager.isTackle);
 	}
 
 	/// <summary>
