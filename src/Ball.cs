@@ -416,10 +416,9 @@ public class Ball : MonoBehaviour {
 			if(kickRand == 0){
 				passOrder = 1;
 			}else{
-				// Offsets from closestEnemyOrder rather than kickRand, so the result follows the
-				// enemy nearest the ball at landing.
+				// Offsets from the receiver's order, so the next pass goes to a neighbour.
 				int rand = Random.Range(1, 3) * 2 - 3;
-				passOrder = closestEnemyOrder + rand;
+				passOrder = kickRand + rand;
 			}
 		}
 		PlayInput.isClearance = false;

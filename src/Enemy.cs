@@ -543,7 +543,7 @@ public class Enemy : MonoBehaviour
 		}
 		else if (Ball.closestEnemyOrder == 0)
 		{
-			sideDist = Ball.closestEnemyX + (enemyOrder - Ball.closestEnemyOrder) * Mathf.Abs (8 + (8.5f + Ball.closestEnemyX)) / 5;
+			sideDist = Ball.closestEnemyX + (enemyOrder - Ball.closestEnemyOrder) * Mathf.Abs (Ball.pitchWidth - (8.5f + Ball.closestEnemyX)) / 5;
 		}
 		else if (Ball.closestEnemyOrder == 3)
 		{

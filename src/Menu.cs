@@ -1078,6 +1078,8 @@ public class Menu : MonoBehaviour {
 	/// </summary>
 	IEnumerator OpenFacebookPage(){
 		isLooking = true;
+		// Only a pause from here on counts.
+		leftApp = false;
 		// Try to open the Facebook app.
 		Application.OpenURL ("fb://page/000000000000000");
 		

@@ -19,6 +19,8 @@ public class ScrollRectSnap : MonoBehaviour {
 		scrollTime = Mathf.Abs(scrollDist)/(itemWidth*2f);
 
 		float scrollMove = 0f;
+		// An offset of zero keeps the list where it is.
+		scrollGoal = new Vector2(scrollEnd, transform.localPosition.y);
 		if(scrollDist>0) {
 			if(scrollDist <= itemWidth/2) {	// scroll into item to left
 				scrollMove = transform.localPosition.x - scrollDist;

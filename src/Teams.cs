@@ -102,7 +102,7 @@ public class Teams: MonoBehaviour
 		enemySpeedStat = "Speed 2";
 		enemyKickerStat = "Kicker 1";
 		enemyKick = 1.2f; 
-		enemySpeed = 0.85f;
+		enemySpeed = 1f;
 		enemyTackle = 0.8f;
 	}
 

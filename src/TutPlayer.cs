@@ -93,6 +93,9 @@ public class TutPlayer : MonoBehaviour
                     tutCount++;
                     if (tutCount == 1)
                     {
+                        // A corner still held when stage 0 ends no longer steers: only stage 0
+                        // reads the touch that ends it.
+                        speedDir = 0.0f;
                         helpText = "\n\nWell done!\nNow try to pass before\ngetting tackled.\n\nTAP A PLAYER\nwho's behind you to pass.";
                         tut1.SetActive(false);
                         tut2.SetActive(true);

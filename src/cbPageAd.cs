@@ -90,8 +90,10 @@ public class cbPageAd : MonoBehaviour {
 	{
 		AddLog(string.Format ("didFailToLoadInterstitial: {0} at location {1}", error, location));
 		// Dismiss and close can both fire for one ad. isAnimating keeps a second load from
-		// starting during the wait.
-		if(!isAnimating)
+		// starting during the wait. Only a ShowAd request, which sets adOb, loads the next scene,
+		// and a failed one shows no ad cached later.
+		isLoadAd = false;
+		if(!isAnimating && adOb != null)
 		{
 			StartCoroutine(WaitThenLoad ());
 		}

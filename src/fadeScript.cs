@@ -16,7 +16,9 @@ public class fadeScript : MonoBehaviour
 
     void OnGUI()
     {
-        alpha += fadeDir * fadeSpeed * Time.deltaTime;
+        // OnGUI runs for each GUI event; alpha moves once a frame, on the repaint.
+        if (Event.current.type == EventType.Repaint)
+            alpha += fadeDir * fadeSpeed * Time.deltaTime;
         alpha = Mathf.Clamp01(alpha);
 
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);

@@ -182,6 +182,47 @@ public class MatchRules : GameTest
 		Assert.False(GameManager.isTackle);
 	}
 
+	static GameObject Enemy (int order)
+	{
+		return Named("enemy").First(e => e.GetComponent<Enemy>().enemyOrder == order);
+	}
+
+	/// <summary>
+	/// At a tackle on the opponent at one end, his support spreads across the pitch to the other
+	/// touchline, a fifth of the way short of it.
+	/// </summary>
+	[Fact]
+	public void SupportAtATackleOnAnEndOpponentSpreadsShortOfTheFarTouchline ()
+	{
+		OpponentsBall();
+		foreach (GameObject e in Named("enemy")) e.transform.position = new Vector3(-3f - e.GetComponent<Enemy>().enemyOrder, 4f, 0f);
+		Ball.ballPlayer = Enemy(0);
+		Ball.ballSwap = true;
+		MoveTo(Enemy(0), 0f, 4f);
+		GameManager.isTackle = true;
+		Run("wait 0.8");
+		Assert.Equal(6.4f, Enemy(4).transform.position.x, 1);
+	}
+
+	/// <summary>
+	/// After a restart the next opponent pass goes to a neighbour of the receiver, even when the
+	/// ball lands nearer another opponent.
+	/// </summary>
+	[Fact]
+	public void AfterARestartTheNextPassGoesToTheReceiversNeighbour ()
+	{
+		ToMainMenu();
+		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
+		StartSecondHalf();
+		Until("TAP OPPONENT");
+		Enemy(3).transform.position = new Vector3(Enemy(0).transform.position.x - 0.1f, Enemy(3).transform.position.y, 0f);
+		Vector2 at = Px(Enemy(3).transform.position);
+		Host.Tap(at.x, at.y);
+		Assert.Equal(3, Ball.kickRand);
+		Until(() => GameManager.isDefending);
+		Assert.Equal(1, Mathf.Abs(Ball.passOrder - 3));
+	}
+
 	/// <summary>
 	/// A tackle by an opponent turns the ball over only when a roll below the tackle count reaches
 	/// the mode's tackle limit times the team's strength; k is the first count at which it can.

@@ -111,6 +111,19 @@ public class LoadingRules : GameTest
 		Assert.Equal("menu", Host.scene);
 	}
 
+	/// <summary>
+	/// The ad SDK caches an ad as soon as it has started; that cache failing loads no scene.
+	/// </summary>
+	[Fact]
+	public void AnAdCacheFailingWithNoAdAskedForLoadsNothing ()
+	{
+		ToMainMenu();
+		var initialized = (System.Action<bool>)typeof(ChartboostSDK.Chartboost).GetField("didInitialize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+		initialized(true);
+		Run("wait 1.5");
+		Assert.Equal("menu", Host.scene);
+	}
+
 	[Fact]
 	public void ASecondLoadDuringAFadeIsIgnored ()
 	{
@@ -184,5 +197,20 @@ public class TutorialRules : GameTest
 		Run("tap SWIPE BETWEEN");
 		Swipe(Named("ball")[0].transform.position, new Vector3(5f, 12.6f, 0f));
 		Until("Swipe through posts");
+	}
+
+	/// <summary>
+	/// A corner still held when the run drill ends does not steer the runner in the pass drill.
+	/// </summary>
+	[Fact]
+	public void ACornerHeldAsTheRunDrillEndsStopsSteering ()
+	{
+		Tutorial();
+		Run("hold 1700 950 0.6");
+		Until("TRY!");
+		Run("wait 1.3\nhold 1700 950 1");
+		Assert.Contains("TAP A PLAYER", Gui());
+		Run("wait 2");
+		Assert.InRange(Named("rugby_player_0")[0].transform.position.x, -1f, 1f);
 	}
 }

@@ -28,6 +28,17 @@ namespace UnityEngine
 		public static Texture2D whiteTexture { get; } = new Texture2D(1, 1);
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>
+	/// The host sends OnGUI once a frame, so the one event there is the repaint.
+	/// </summary>
+	public class Event
+	{
+		public EventType type;
+		public static Event current { get; } = new Event();
+	}
+
 	public struct GUIDrawn
 	{
 		public string kind, text;
