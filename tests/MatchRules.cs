@@ -135,14 +135,22 @@ public class MatchRules : GameTest
 	}
 
 	/// <summary>
-	/// A quick match's second half, restarted to an opponent who now holds the ball.
+	/// A quick match's second half, waiting for the user to restart to an opponent.
 	/// </summary>
-	static void OpponentsBall ()
+	static void SecondHalfRestart ()
 	{
 		ToMainMenu();
 		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
 		StartSecondHalf();
 		Until("TAP OPPONENT");
+	}
+
+	/// <summary>
+	/// A quick match's second half, restarted to an opponent who now holds the ball.
+	/// </summary>
+	static void OpponentsBall ()
+	{
+		SecondHalfRestart();
 		Run("tap enemy");
 		Until(() => GameManager.isDefending && !Ball.isPassCompleted);
 	}
@@ -211,10 +219,7 @@ public class MatchRules : GameTest
 	[Fact]
 	public void AfterARestartTheNextPassGoesToTheReceiversNeighbour ()
 	{
-		ToMainMenu();
-		Run("click Menu.QuickClick\nwait 1\nclick Menu.ReadyClick 7\nwait 1\nclick Menu.PlayClick\nwait 3");
-		StartSecondHalf();
-		Until("TAP OPPONENT");
+		SecondHalfRestart();
 		Enemy(3).transform.position = new Vector3(Enemy(0).transform.position.x - 0.1f, Enemy(3).transform.position.y, 0f);
 		Vector2 at = Px(Enemy(3).transform.position);
 		Host.Tap(at.x, at.y);
