@@ -462,8 +462,7 @@ public class GameManager : MonoBehaviour {
 				Ball.kickRand = Random.Range(0,5);
 				
 				// The receiver point is offset 0.2 on both axes from the chosen start position.
-				Vector2 tempReciever = new Vector2(Ball.startPlayerPos[Ball.kickRand].x + 0.2f, Ball.startPlayerPos[Ball.kickRand].y + 0.2f);
-				Ball.kickReciever = tempReciever;
+				Ball.kickReciever = new Vector2(Ball.startPlayerPos[Ball.kickRand].x + 0.2f, Ball.startPlayerPos[Ball.kickRand].y + 0.2f);
 				
 				// Cleared on every kick-off, so full time waits for a new last attempt.
 				isLastTackle = false;

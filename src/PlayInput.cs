@@ -102,8 +102,7 @@ public class PlayInput : MonoBehaviour {
 						// The collider sits on a child object, so the enemy's position and Enemy
 						// component are read from hit.transform.parent. The receiver point is
 						// offset by +0.2 in x and -0.2 in y.
-						Vector2 kickPos = new Vector2 (hit.transform.parent.transform.gameObject.transform.position.x + 0.2f, hit.transform.parent.transform.gameObject.transform.position.y - 0.2f);
-						Ball.kickReciever = kickPos;
+						Ball.kickReciever = new Vector2 (hit.transform.parent.position.x + 0.2f, hit.transform.parent.position.y - 0.2f);
 						Ball.kickRand = hit.transform.parent.GetComponent<Enemy> ().enemyOrder;
 						Ball.ballPlayer = null;
 						GameManager.isReadyGUIEnemy = false;
@@ -138,8 +137,7 @@ public class PlayInput : MonoBehaviour {
 						// Both int bounds give a receiver index of 0 to 4, so Ball.kickEnemyPos
 						// must hold at least five entries.
 						Ball.kickRand = Random.Range (0, 5);
-						Vector2 kickPos = new Vector2 (Ball.kickEnemyPos [Ball.kickRand].x + 0.2f, Ball.kickEnemyPos [Ball.kickRand].y - 0.2f);
-						Ball.kickReciever = kickPos;
+						Ball.kickReciever = new Vector2 (Ball.kickEnemyPos [Ball.kickRand].x + 0.2f, Ball.kickEnemyPos [Ball.kickRand].y - 0.2f);
 						Ball.ballPlayer = null;
 						GameManager.instance.GameState (7);
 						SoundEffectsHelper.Instance.MakeKickSound ();
@@ -244,8 +242,7 @@ public class PlayInput : MonoBehaviour {
 			if (isClearance && !GameManager.isTackle && !isPass && !Ball.isPassCompleted)
 			{
 				Ball.kickRand = Random.Range (0, 5);
-				Vector2 kickPos = new Vector2 (Ball.startPlayerPos [Ball.kickRand].x + 0.2f, Ball.startPlayerPos [Ball.kickRand].y + 0.2f);
-				Ball.kickReciever = kickPos;
+				Ball.kickReciever = new Vector2 (Ball.startPlayerPos [Ball.kickRand].x + 0.2f, Ball.startPlayerPos [Ball.kickRand].y + 0.2f);
 				Ball.ballPlayer = null;
 				GameManager.instance.GameState (4);
 				SoundEffectsHelper.Instance.MakeKickSound ();
@@ -315,8 +312,7 @@ public class PlayInput : MonoBehaviour {
 						if (GameManager.isReadyGUIEnemy && Ball.isballReady) {
 							GameManager.isLastTackle = false;
 							SoundEffectsHelper.Instance.MakeWhistleSound ();
-							Vector2 kickPos = new Vector2 (hit.transform.parent.transform.gameObject.transform.position.x + 0.2f, hit.transform.parent.transform.gameObject.transform.position.y - 0.2f);
-							Ball.kickReciever = kickPos;
+							Ball.kickReciever = new Vector2 (hit.transform.parent.position.x + 0.2f, hit.transform.parent.position.y - 0.2f);
 							Ball.kickRand = hit.transform.parent.GetComponent<Enemy> ().enemyOrder;
 							Ball.ballPlayer = null;
 							GameManager.isReadyGUIEnemy = false;
@@ -371,8 +367,7 @@ public class PlayInput : MonoBehaviour {
 						if (!touchRight && !touchLeft)
 						{
 							Ball.kickRand = Random.Range (0, 5);
-							Vector2 kickPos = new Vector2 (Ball.kickEnemyPos [Ball.kickRand].x + 0.2f, Ball.kickEnemyPos [Ball.kickRand].y - 0.2f);
-							Ball.kickReciever = kickPos;
+							Ball.kickReciever = new Vector2 (Ball.kickEnemyPos [Ball.kickRand].x + 0.2f, Ball.kickEnemyPos [Ball.kickRand].y - 0.2f);
 							Ball.ballPlayer = null;
 							GameManager.instance.GameState (7);
 							SoundEffectsHelper.Instance.MakeKickSound ();
@@ -410,8 +405,7 @@ public class PlayInput : MonoBehaviour {
 			} else if (GameManager.isDefending) {
 				if (isClearance && !GameManager.isTackle && !isPass && !Ball.isPassCompleted) {
 					Ball.kickRand = Random.Range (0, 5);
-					Vector2 kickPos = new Vector2 (Ball.startPlayerPos [Ball.kickRand].x + 0.2f, Ball.startPlayerPos [Ball.kickRand].y + 0.2f);
-					Ball.kickReciever = kickPos;
+					Ball.kickReciever = new Vector2 (Ball.startPlayerPos [Ball.kickRand].x + 0.2f, Ball.startPlayerPos [Ball.kickRand].y + 0.2f);
 					Ball.ballPlayer = null;
 					GameManager.instance.GameState (4);
 					SoundEffectsHelper.Instance.MakeKickSound ();
