@@ -73,17 +73,17 @@ public class Enemy : MonoBehaviour
 		enSpeed = Teams.enemySpeed;
 		// Random.Range with int bounds excludes the maximum, so 0..3 picks one of the four skin
 		// tones.
-		int tempNum = Random.Range (0, 4);
-		if (tempNum == 0) {
+		int skinRand = Random.Range (0, 4);
+		if (skinRand == 0) {
 			hand1.GetComponent<SpriteRenderer> ().color = skin1;
 			hand2.GetComponent<SpriteRenderer> ().color = skin1;
-		} else if (tempNum == 1) {
+		} else if (skinRand == 1) {
 			hand1.GetComponent<SpriteRenderer> ().color = skin2;
 			hand2.GetComponent<SpriteRenderer> ().color = skin2;
-		} else if (tempNum == 2) {
+		} else if (skinRand == 2) {
 			hand1.GetComponent<SpriteRenderer> ().color = skin3;
 			hand2.GetComponent<SpriteRenderer> ().color = skin3;
-		} else if (tempNum == 3) {
+		} else if (skinRand == 3) {
 			hand1.GetComponent<SpriteRenderer> ().color = skin4;
 			hand2.GetComponent<SpriteRenderer> ().color = skin4;
 		}
@@ -373,9 +373,9 @@ public class Enemy : MonoBehaviour
 		if (!PlayInput.isKick && GameManager.isEnemyConversion)
 		{
 			// Aim x is the team kick value shifted by a random whole number from -2 to +2.
-			float tempVal = Teams.enemyKick * 1f + (Random.Range (0, 5) - 2);
-			PlayInput.kickPos1 = new Vector2 (tempVal, -10f);
-			PlayInput.kickPos2 = new Vector2 (-0.15f + tempVal, -15f);
+			float aimX = Teams.enemyKick + (Random.Range (0, 5) - 2);
+			PlayInput.kickPos1 = new Vector2 (aimX, -10f);
+			PlayInput.kickPos2 = new Vector2 (-0.15f + aimX, -15f);
 			PlayInput.isKick = true;
 		}
 		isAnimating = false;
@@ -603,23 +603,23 @@ public class Enemy : MonoBehaviour
 	{
 		// The sidestep goes one way at 10 for 0.5 s, cuts back at 7.5 for 0.25 s, then moves
 		// randomly left, right or straight for 0.25 s.
-		int temp = Random.Range(0, 2);
-		if (temp == 0)
+		int stepRand = Random.Range(0, 2);
+		if (stepRand == 0)
 			enemyStep = 10f;
-		else if (temp == 1)
+		else if (stepRand == 1)
 			enemyStep = -10f;
 		yield return new WaitForSeconds(0.5f);
-		if (temp == 0)
+		if (stepRand == 0)
 			enemyStep = -7.5f;
-		else if (temp == 1)
+		else if (stepRand == 1)
 			enemyStep = 7.5f;
 		yield return new WaitForSeconds(0.25f);
-		temp = Random.Range(0, 3);
-		if (temp == 0)
+		stepRand = Random.Range(0, 3);
+		if (stepRand == 0)
 			enemyStep = -7.5f;
-		else if (temp == 1)
+		else if (stepRand == 1)
 			enemyStep = 7.5f;
-		else if (temp == 2)
+		else if (stepRand == 2)
 			enemyStep = 0f;
 		yield return new WaitForSeconds(0.25f);
 		enemyStep = 0f;
