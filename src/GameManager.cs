@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class GameManager : MonoBehaviour {
 	
@@ -98,8 +99,8 @@ public class GameManager : MonoBehaviour {
 	Transform _thisTrans;
 	bool loadAdOnce;
 	
-	System.Collections.Generic.List<int> tourn6Team = new System.Collections.Generic.List<int>();
-	System.Collections.Generic.List<int> tourn6High = new System.Collections.Generic.List<int>();
+	List<int> tourn6Team = new List<int>();
+	List<int> tourn6High = new List<int>();
 	
 	/// <summary>
 	/// Runs before Start, so the statics other scripts read are reset before they are used in this
@@ -1563,7 +1564,7 @@ public class GameManager : MonoBehaviour {
 		// isAnimating keeps Update from starting a second camera move while this one runs.
 		isAnimating = true;
 
-		var points = new System.Collections.Generic.List<Vector3>( );
+		var points = new List<Vector3>( );
 
 		points.Add( _thisTrans.position );
 		points.Add( newCamPos );

@@ -43,7 +43,7 @@ public class TutPlayer : MonoBehaviour
         speedMag = 0.0f;
         speedDir = 0.0f;
         helpText = "\n\nWelcome to\nRUGBY WORLD\nCHAMPIONSHIP!\n\nTAP HERE to learn\nthe basic controls.";
-        // Worked: 1920x1080 gives a ratio of 1.78 and adj 1.19, so GUIadjustX is 1.19 and
+        // For example, 1920x1080 gives a ratio of 1.78 and adj 1.19, so GUIadjustX is 1.19 and
         // GUIadjustY is 1. At 4:3, adj is 0.89 and goes to GUIadjustY instead.
         float screenRatio = (float)Screen.width / (float)Screen.height;
         float targetRatio = 1.5f;
