@@ -89,16 +89,17 @@ public class cbPageAd : MonoBehaviour {
 	void didFailToLoadInterstitial(CBLocation location, CBImpressionError error)
 	{
 		AddLog(string.Format ("didFailToLoadInterstitial: {0} at location {1}", error, location));
-		// Dismiss and close can both fire for one ad. isAnimating keeps a second load from
-		// starting during the wait. Only a ShowAd request, which sets adOb, loads the next scene,
-		// and a failed one shows no ad cached later.
+		// A failed request shows no ad cached later.
 		isLoadAd = false;
-		if(!isAnimating && adOb != null)
-		{
-			StartCoroutine(WaitThenLoad ());
-		}
         if (adOb != null)
         {
+            // Dismiss and close can both fire for one ad. isAnimating keeps a second load from
+            // starting during the wait. Only a ShowAd request, which sets adOb, loads the next
+            // scene.
+            if(!isAnimating)
+            {
+                StartCoroutine(WaitThenLoad ());
+            }
             // Reports false on failure and true on dismiss or close. Clearing adOb means only the
             // first event reports.
             adOb.GetComponent<LoadTextScript>().SetAdText(false);
